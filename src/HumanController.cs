@@ -53,7 +53,8 @@ public class HumanController : MonoBehaviour , IHumanoid{
 		isWalk = true;
 	}
 	public void Dead(){
-
+		isWalk = false;
+		_Animation.Play("Dead");
 	}
 	public void Idle(){
 

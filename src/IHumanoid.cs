@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface IHumanoid {
+
+	void Walk();
+	void Dead();
+	void Idle();
+}

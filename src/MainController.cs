@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MainController {
+
+	/// <summary>
+	/// Loads the named scene.
+	/// </summary>
+	public static void Switch(string scene){
+		Application.LoadLevel(scene);
+	}
+}

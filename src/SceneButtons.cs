@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The scenes' buttons.
+/// </summary>
+public class SceneButtons : Buttons {
+
+}
