@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The scenes' buttons.
 /// </summary>
