@@ -27,8 +27,8 @@ public abstract class Buttons : MonoBehaviour {
 		// Time.timeScale is global, so it must be restored before the reload or a paused game
 		// would stay frozen.
 		Time.timeScale = 1;
-		// Allows advancing from level 10 to 11; the same scene is reloaded to start it.
-		if(GameStateManager._instance().getCurrentLevel() <= 10){
+		// Advances up to level 10, the last one; the same scene is reloaded to start it.
+		if(GameStateManager._instance().getCurrentLevel() < 10){
 			GameStateManager._instance().currentLevel(GameStateManager._instance().getCurrentLevel() +1);
 			Application.LoadLevel(Application.loadedLevelName);
 		}

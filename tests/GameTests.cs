@@ -140,7 +140,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void InGameButtonsPauseResetAndAdvanceUpToLevelEleven() {
+	public void InGameButtonsPauseResetAndAdvanceUpToLevelTen() {
 		HumanController person = Passenger(HumanController.PassengerState.Pick);
 		person.SetPath(new[] { Point(0, 10) });
 		buttons.pause();
@@ -150,13 +150,13 @@ public class GameTests {
 		person.gameObject.SendMessage("Update");
 		Assert.True(person.transform.position.z > 0);
 
-		buttons.play(10);
+		buttons.play(9);
 		Assert.Contains("Loading scene GamePlay", Logged(buttons.Reset));
 		buttons.pause();
 		Assert.Contains("Loading scene GamePlay", Logged(buttons.nextLevel));
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("", Logged(buttons.nextLevel));
-		Assert.Equal(11, state.getCurrentLevel());
+		Assert.Equal(10, state.getCurrentLevel());
 	}
 
 	[Fact]
