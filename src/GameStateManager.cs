@@ -10,11 +10,11 @@ public class GameStateManager {
     private static GameStateManager GSM;
 
 
-    private const string levelCompete = "complete";
+    private const string levelComplete = "complete";
     private const string levelNumber = "levelNumber";
-    private const string currnetLevel = "cLevel";
+    private const string currentLevelKey = "cLevel";
     private const string soundState = "sound";
-    private const string MateriailIndex = "M";
+    private const string materialIndex = "M";
     
 
     //COINS 
@@ -32,19 +32,19 @@ public class GameStateManager {
     }
 
     public void setMaterialIndex(int i){
-        PlayerPrefs.SetInt(MateriailIndex,i);
+        PlayerPrefs.SetInt(materialIndex,i);
     }
 
     public int getMaterialIndex(){
         // Reads 0 when nothing was selected.
-        return PlayerPrefs.GetInt(MateriailIndex);
+        return PlayerPrefs.GetInt(materialIndex);
     }
 
 
     public void LevelCompleted(int levelNumber) {
         // Only keeps the highest completed level; a lower number leaves the saved value unchanged.
         if (levelNumber >= getCompleteLevel()) {
-            PlayerPrefs.SetInt(levelCompete, levelNumber);
+            PlayerPrefs.SetInt(levelComplete, levelNumber);
         } else {
             Debug.Log("level already Saved");
         }
@@ -57,7 +57,7 @@ public class GameStateManager {
     /// </summary>
     /// <returns>The complete.</returns>
     public int getCompleteLevel() {
-        return PlayerPrefs.GetInt(levelCompete);
+        return PlayerPrefs.GetInt(levelComplete);
     }
 
     /// <summary>
@@ -65,7 +65,7 @@ public class GameStateManager {
     /// </summary>
     /// <param name="level">Level.</param>
     public void currentLevel(int level) {
-        PlayerPrefs.SetInt(currnetLevel, level);
+        PlayerPrefs.SetInt(currentLevelKey, level);
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ public class GameStateManager {
     /// </summary>
     /// <returns>The current level.</returns>
     public int getCurrentLevel() {
-        return PlayerPrefs.GetInt(currnetLevel);
+        return PlayerPrefs.GetInt(currentLevelKey);
     }
 
     /// <summary>
