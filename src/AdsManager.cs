@@ -20,7 +20,7 @@ public class AdsManager {
 	/// Shows a video ad when the ad service has one ready.
 	/// </summary>
 	/// <returns><c>true</c>, if an ad was shown, <c>false</c> otherwise.</returns>
-	public bool ShowUnityAdd(){
+	public bool ShowUnityAd(){
 		if(Advertisement.IsReady()){
 			Advertisement.Show();
 			return true;

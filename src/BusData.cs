@@ -10,7 +10,7 @@ public class BusData {
 
   }
 
-  public static BusData _BusInstent {
+  public static BusData _BusInstance {
     get {
       if(_busData == null){
         return _busData = new BusData();

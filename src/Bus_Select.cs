@@ -36,7 +36,7 @@ public class BusSelection : MonoBehaviour {
 		_UIAnimation = GetComponentInParent<UIAC>();
 		_UIAnimation.SetDetail(_busDetail[0].Acceleration, _busDetail[0].Speed, _busDetail[0].brake);
 
-		List<int> unlockList = BusData._BusInstent.getUnlockBus();
+		List<int> unlockList = BusData._BusInstance.getUnlockBus();
 		foreach(busDetail id in _busDetail){
 			if(unlockList.Contains(id.id)){
 				id.isUnlock = true;
@@ -113,9 +113,9 @@ public class BusSelection : MonoBehaviour {
 	public void ShowVidoeAds(){
 		// On a shown ad the bus is saved and marked unlocked at once. Otherwise the ad panel opens
 		// instead.
-		if(AdsManager.Instance.ShowUnityAdd()){
+		if(AdsManager.Instance.ShowUnityAd()){
 			Debug.Log("Bus Unlock ==> "+ index);
-			BusData._BusInstent.unlockBus(index);
+			BusData._BusInstance.unlockBus(index);
 			_busDetail[index].isUnlock = true;
 			BusState( index);
 		}else{

@@ -80,7 +80,7 @@ public class GameTests {
 
 	[Fact]
 	public void SelectionStartsAtTheFirstBusAndReadsSavedUnlocks() {
-		BusData._BusInstent.unlockBus(1);
+		BusData._BusInstance.unlockBus(1);
 		StartSelection();
 		Assert.Equal(0, selection.mainCamera.transform.position.x);
 		AssertShown(0, false);
@@ -118,11 +118,11 @@ public class GameTests {
 		Assert.True(selection.adPnl.activeSelf);
 		selection.btnOK();
 		Assert.False(selection.adPnl.activeSelf);
-		Assert.Empty(BusData._BusInstent.getUnlockBus());
+		Assert.Empty(BusData._BusInstance.getUnlockBus());
 
 		Advertisement.MakeReadyForTest();
 		selection.ShowVidoeAds();
-		Assert.Equal(new List<int> { 1 }, BusData._BusInstent.getUnlockBus());
+		Assert.Equal(new List<int> { 1 }, BusData._BusInstance.getUnlockBus());
 		Assert.False(selection.Lock.enabled);
 	}
 
@@ -170,10 +170,10 @@ public class GameTests {
 		Assert.False(state.getSoundState());
 		state.setSoundState(1);
 		Assert.True(state.getSoundState());
-		BusData._BusInstent.unlockBus(0);
-		BusData._BusInstent.unlockBus(3);
-		BusData._BusInstent.unlockBus(2);
-		Assert.Equal(new List<int> { 2 }, BusData._BusInstent.getUnlockBus());
+		BusData._BusInstance.unlockBus(0);
+		BusData._BusInstance.unlockBus(3);
+		BusData._BusInstance.unlockBus(2);
+		Assert.Equal(new List<int> { 2 }, BusData._BusInstance.getUnlockBus());
 	}
 
 	[Fact]
