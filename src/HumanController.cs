@@ -81,10 +81,10 @@ public class HumanController : MonoBehaviour , IHumanoid{
 			Debug.Log("Array not Revercs");
 			break;
 		case PassengerState.Drop:	//REverse the path to give proper movment
-			path = ReverseArry(_path);
+			path = ReverseArray(_path);
 			// Drop passengers jump to the original last point and walk back, so the path must not
 			// be empty. Pick passengers start from where they stand.
-			this.gameObject.transform.position = path[0].position;
+			transform.position = path[0].position;
 			break;
 		default:
 			break;
@@ -96,7 +96,7 @@ public class HumanController : MonoBehaviour , IHumanoid{
 	/// <summary>
 	/// Returns a new array, leaving the input unchanged: [A, B, C] gives [C, B, A].
 	/// </summary>
-	public Transform[] ReverseArry(Transform[] _Transform){
+	public Transform[] ReverseArray(Transform[] _Transform){
 		int count = 0;
 		Transform[] pt = new Transform[_Transform.Length];
 		for(int i = (_Transform.Length -1); i>=0;i--){
