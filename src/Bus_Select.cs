@@ -37,9 +37,9 @@ public class BusSelection : MonoBehaviour {
 		_UIAnimation.SetDetail(_busDetail[0].Acceleration, _busDetail[0].Speed, _busDetail[0].brake);
 
 		List<int> unlockList = BusData._BusInstance.getUnlockBus();
-		foreach(busDetail id in _busDetail){
-			if(unlockList.Contains(id.id)){
-				id.isUnlock = true;
+		foreach(busDetail bus in _busDetail){
+			if(unlockList.Contains(bus.id)){
+				bus.isUnlock = true;
 			}
 		}
 
@@ -104,7 +104,7 @@ public class BusSelection : MonoBehaviour {
 		GameStateManager._instance().setMaterialIndex(index);
 		Debug.Log("Bus Seleceted ==> "+ index);
 		// Opens the third child of the root object as the next panel.
-		_UIAnimation.PlayPnlAnimation(transform.root.transform.GetChild(2).gameObject,true);
+		_UIAnimation.PlayPnlAnimation(transform.root.GetChild(2).gameObject,true);
 	}
 
 	/// <summary>
